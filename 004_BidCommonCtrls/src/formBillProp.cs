@@ -22,7 +22,7 @@ namespace Bid.Common.Ctrls
     public partial class formBillProp
         : Form
         , IRcjView
-        , IZbrBillFxView
+        , IBillFxView
     {
         #region  瀹氫箟鎺т欢鍙橀噺
         private PersistentRepository persistentRepository1;
@@ -177,12 +177,12 @@ namespace Bid.Common.Ctrls
         private CheckBox checkBox1;
         private TextBox textEditReviewerRegNo;
         private ComboBox cbUser;
-        private static formBillProp m_This;
+        private static formBillProp m_This = new formBillProp();
         private bool bSealed = false;
-        private static cwData m_cwBillData = null;
+        private static cwData m_cwBillData = new cwData();
         private bool bIsNewlyAddedProject = false;
         private actRcjProp ctrlRcjGridHelperControlController = null;
-        private actZbrBillFx ctrlZbrFxController = null;
+        private actBillFx ctrlZbrFxController = null;
         private BillData m_BillData = null;
         private string vBillUID = null;
         #endregion
@@ -201,7 +201,7 @@ namespace Bid.Common.Ctrls
             InitializeEventHandlers();
             m_BillData = new BillData();
             this.ctrlRcjGridHelperControlController = new actRcjProp(this);
-            this.ctrlZbrFxController = new actZbrBillFx(this);
+            this.ctrlZbrFxController = new actBillFx(this);
         }
         protected override void Dispose(bool disposing)
         {
@@ -226,9 +226,8 @@ namespace Bid.Common.Ctrls
         /// <returns></returns>
         public static bool EditBillProp(DataRow dr)
         {
-            // m_This is a static instance that must be created before any EditBillProp call; it is
-            // null at startup and this line throws otherwise. All callers share one form, so
-            // values from a previous edit stay unless LoadRowData overwrites them.
+            // m_This is the one static instance, created with the class. All callers share one
+            // form, so values from a previous edit stay unless LoadRowData overwrites them.
             m_This.TENDERPROJECTtxt.Focus();
             m_This.TENDERPROJECTtxt.SelectAll();
             //编辑开始，填写数据
@@ -376,7 +375,7 @@ namespace Bid.Common.Ctrls
             // runs after the filtering above, so the temporary tables are already altered when it
             // fails.
             CurDataRowBill["PRICE"] = double.Parse(textEditCodeLineCount.Text);
-            CurDataRowBill["NEEDFX"] = bNeedFx;
+            CurDataRowBill["NEED_FX"] = bNeedFx;
 
             // Read once so every copied child row gets the bill's category; the cast fails if the
             // column is DBNull.
@@ -465,7 +464,7 @@ namespace Bid.Common.Ctrls
 
         /// <summary>
         /// An empty user choice clears Added, so SaveBillPropData drops that characteristic row on
-        /// save.
+        /// save; a chosen name becomes the row's name.
         /// </summary>
         private void comboBoxUser_TextChanged(object sender, EventArgs e)
         {
@@ -474,6 +473,7 @@ namespace Bid.Common.Ctrls
             string txt = cbProjectRcjUser.Text;
             if (txt != "")
             {
+                dr["CHARACTERNAME"] = txt;
                 dr["Added"] = true;
             }
             else
@@ -592,7 +592,7 @@ namespace Bid.Common.Ctrls
 
         /// <summary>
         /// Same Added rule as comboBoxUser_TextChanged, applied to the registration-number grid and
-        /// cbUser.
+        /// cbUser; a chosen name becomes the row's TYPE.
         /// </summary>
         private void textEditRcjOrder_TextChanged(object sender, EventArgs e)
         {
@@ -601,6 +601,7 @@ namespace Bid.Common.Ctrls
             string txt = cbUser.Text;
             if (txt != "")
             {
+                dr["TYPE"] = txt;
                 dr["Added"] = true;
             }
             else
@@ -615,8 +616,7 @@ namespace Bid.Common.Ctrls
                 return;
             }
 
-            // Fallback path: free text is allowed and the list comes from m_cwBillData, which must
-            // have been set, since it is static and starts as null.
+            // Fallback path: free text is allowed and the list comes from m_cwBillData.
             cbProjectRcjUser.DropDownStyle = ComboBoxStyle.DropDown;
 
             DataRow drRcj = CurProjectRow;

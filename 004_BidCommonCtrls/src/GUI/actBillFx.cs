@@ -8,6 +8,7 @@ using Bid.Common.Data;
 using Bid.Common.Helper;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Bid.Common;
 
@@ -195,10 +196,11 @@ namespace Bid.Common.Ctrls.GUI
                 {
                     gv = gc.DefaultView as DevExpress.XtraGrid.Views.Grid.GridView;
                     int[] rows = gv.GetSelectedRows();
-                    //选择了多行，用循环的方式删除。
+                    //选择了多行，用循环的方式删除。 From the last row up, so that a removal doesn't move
+                    // the rows still to be removed.
                     if (rows != null)
                     {
-                        foreach (int i in rows)
+                        foreach (int i in rows.Reverse())
                         {
                             DataRow row = gv.GetDataRow(i);
                             bool bISus = ConvertType.Convert2bool(row["temp_modi"]);
@@ -227,10 +229,11 @@ namespace Bid.Common.Ctrls.GUI
                 {
                     gv = gc.DefaultView as DevExpress.XtraGrid.Views.Grid.GridView;
                     int[] rows = gv.GetSelectedRows();
-                    //选择了多行，用循环的方式删除。
+                    //选择了多行，用循环的方式删除。 From the last row up, so that a removal doesn't move
+                    // the rows still to be removed.
                     if (rows != null)
                     {
-                        foreach (int i in rows)
+                        foreach (int i in rows.Reverse())
                         {
                             DataRow row = gv.GetDataRow(i);
                             _Page.bd.BillDe.Rows.Remove(row);
@@ -258,7 +261,7 @@ namespace Bid.Common.Ctrls.GUI
         public void RemoveRows(GridView gv)
         {
             int[] rows = gv.GetSelectedRows();
-            foreach (int i in rows)
+            foreach (int i in rows.Reverse())
             {
                 DataRow row = gv.GetDataRow(i);
                 _Page.bd.BillRCJ.Rows.Remove(row);
@@ -397,6 +400,15 @@ namespace Bid.Common.Ctrls.GUI
             // UPLOAD takes the page's displayed total and is not recalculated here.
             _Page.BillRow["UPLOAD"] = _Page.TotalPrice;
             _Page.BillRow["FX_WAY"] = _Page.Sgff;
+        }
+
+        /// <summary>
+        /// Brings the working copy of the bill row (暂存) up to the bill row's values, after the
+        /// view wrote to the bill row itself.
+        /// </summary>
+        public void UpdateZCRow(IBillFxView v)
+        {
+            v.BillRowEditing.ItemArray = v.BillRow.ItemArray;
         }
 
         //计算合价
