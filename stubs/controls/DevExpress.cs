@@ -9,7 +9,30 @@ namespace DevExpress.XtraEditors
 {
     public class SimpleButton : Button { }
 
-    public class TextEdit : TextBox { }
+    public class TextEdit : TextBox
+    {
+        readonly Repository.RepositoryItemTextEdit properties = new Repository.RepositoryItemTextEdit();
+
+        public object EditValue
+        {
+            get { return Text; }
+            set { Text = value == null ? "" : value.ToString(); }
+        }
+
+        public Repository.RepositoryItemTextEdit Properties
+        {
+            get { return properties; }
+        }
+    }
+
+    public class LabelControl : Label { }
+
+    public class SplitterControl : Splitter { }
+
+    public enum ImageLocation
+    {
+        MiddleCenter
+    }
 
     public class CheckEdit : CheckBox { }
 
@@ -18,7 +41,23 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public class RepositoryItem : System.ComponentModel.Component { }
+    public class RepositoryItem : System.ComponentModel.Component, System.ComponentModel.ISupportInitialize
+    {
+        public string Name { get; set; }
+        public bool AutoHeight { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class RepositoryItemSpinEdit : RepositoryItem
+    {
+        readonly System.Collections.Generic.List<Controls.EditorButton> buttons = new System.Collections.Generic.List<Controls.EditorButton>();
+
+        public System.Collections.Generic.List<Controls.EditorButton> Buttons
+        {
+            get { return buttons; }
+        }
+    }
 
     public class RepositoryItemTextEdit : RepositoryItem { }
 
@@ -29,6 +68,71 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemComboBox : RepositoryItem { }
 
     public class PersistentRepository : System.ComponentModel.Component { }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum ButtonPredefines
+    {
+        Combo
+    }
+
+    /// <summary>
+    /// A button of an editor, as the designer describes it.
+    /// </summary>
+    public class EditorButton
+    {
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
+            ImageLocation imageLocation, System.Drawing.Image image, Utils.KeyShortcut shortcut,
+            Utils.SerializableAppearanceObject appearance, string toolTip, object tag, object superTip, bool enableImageTransparency)
+        {
+        }
+    }
+}
+
+namespace DevExpress.Utils
+{
+    public enum HorzAlignment
+    {
+        Center
+    }
+
+    public enum WordWrap
+    {
+        Wrap
+    }
+
+    public class KeyShortcut
+    {
+        public KeyShortcut(Keys key) { }
+    }
+
+    public class AppearanceOptions
+    {
+        public bool UseTextOptions { get; set; }
+    }
+
+    public class TextOptions
+    {
+        public HorzAlignment HAlignment { get; set; }
+        public WordWrap WordWrap { get; set; }
+    }
+
+    /// <summary>
+    /// The colours and text options of a part of a control.
+    /// </summary>
+    public class AppearanceObject
+    {
+        readonly AppearanceOptions options = new AppearanceOptions();
+        readonly TextOptions textOptions = new TextOptions();
+
+        public AppearanceOptions Options { get { return options; } }
+        public TextOptions TextOptions { get { return textOptions; } }
+        public System.Drawing.Color BackColor { get; set; }
+        public System.Drawing.Color ForeColor { get; set; }
+    }
+
+    public class SerializableAppearanceObject : AppearanceObject { }
 }
 
 namespace DevExpress.XtraGrid

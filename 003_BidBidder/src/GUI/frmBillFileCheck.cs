@@ -6,6 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Bid.Common;
 using Bid.Common.Helper;
+using Bid.Common.Data;
 using Bid.Bidder.Helper;
 using Bid.Bidder.Data;
 using Bid.Bidder.FileHelper;
@@ -305,7 +306,7 @@ namespace Bid.Bidder.GUI
         private string filename1 = "";
         private string filename2 = "";
         public static XmlDocument doc = new XmlDocument();
-        public static BidderPrjData projectData = new BidderPrjData();
+        public static PrjData projectData = new PrjData();
         private StringBuilder sbCheckInfo;
         public static int checkType = 0;
         public static bool boolError = false;
@@ -369,7 +370,11 @@ namespace Bid.Bidder.GUI
                 return false;
             }
             XmlSchemaSet xssSchema = new XmlSchemaSet();
-            xssSchema.Add("", XmlReader.Create(xsldir));
+            // Closed once read, so that the next check can write the schema file again.
+            using (XmlReader xsd = XmlReader.Create(xsldir))
+            {
+                xssSchema.Add("", xsd);
+            }
             ValidationEventHandler veh = delegate(object sender, ValidationEventArgs e)
             {
                 switch (e.Severity)
@@ -580,7 +585,7 @@ namespace Bid.Bidder.GUI
                             {
                                 @global.pg.Step(("开始进行预览文件生成....."));
                                 BidderFileOpr.FileSplit(chkFile, BidderFileOpr.dstPath);
-                                projectData.XmlData = BidderFileOpr.dstPath + "\\fsgOujfIa.xml";
+                                projectData.XmlData = File.ReadAllText(BidderFileOpr.dstPath + "\\fsgOujfIa.xml");
                                 doc = new XmlDocument();
                                 doc.Load(BidderFileOpr.dstPath + "\\DHaS5Lfoh.xml");
                             }
@@ -1855,7 +1860,8 @@ namespace Bid.Bidder.GUI
                 newGuid = Guid.NewGuid().ToString();
                 content = content.Remove(m.Index, m.Length);
                 content = content.Insert(m.Index, newGuid);
-                m = Regex.Match(content, FindGUID);
+                // Searches on after the new GUID, which the pattern may match too.
+                m = new Regex(FindGUID).Match(content, m.Index + newGuid.Length);
             }
             File.WriteAllText(dstName, content);
         }

@@ -266,16 +266,15 @@ namespace Bid.Bidder.UC
             // empty string marks a top-level row.
             m_gf_dataSource.Columns.Add(new DataColumn("parent", System.Type.GetType("System.String")));
             // Set before the tree selection below, because selecting a node raises AfterSelect,
-            // and BuildData does nothing while this flag is false.
+            // and BuildData does nothing while this flag is false; so is the new document, which
+            // BuildData reads.
             m_gf_HasLoad = true;
+            m_gf_Xml = pdxml;
             this.treeList1.DataMember = "";
             this.treeList1.DataSource = m_gf_dataSource;
             //默认选择取费类别节点
             this.tv_node.Nodes[0].Expand();
             this.tv_node.SelectedNode = tv_node.Nodes[0];
-            // Assigned after the selection change has already triggered BuildData, so the first
-            // build can run before the new document is in place.
-            m_gf_Xml = pdxml;
         }
 
         /// <summary>
