@@ -9,6 +9,7 @@ using Bid.Common.Data;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Xunit;
+using static Bid.Tests.Dialogs;
 
 namespace Bid.Tests
 {
@@ -18,11 +19,6 @@ namespace Bid.Tests
     [Collection("Forms")]
     public class BillPropTests
     {
-        static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         static DataRow Bill()
         {
             var data = new BillData();
@@ -55,28 +51,7 @@ namespace Bid.Tests
             data.BillRCJ.Rows.Add(row);
         }
 
-        // Runs the dialog call, and act on the dialog once it shows.
-        static T Dialog<T>(Func<T> call, Action<formBillProp> act)
-        {
-            Exception error = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                formBillProp form = Application.OpenForms.OfType<formBillProp>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Stop();
-                try { act(form); }
-                catch (Exception ex) { error = ex; }
-                form.DialogResult = error == null ? form.DialogResult : DialogResult.Cancel;
-            };
-            timer.Start();
-            T result = call();
-            timer.Dispose();
-            if (error != null) throw new Exception("in the dialog", error);
-            return result;
-        }
-
-        // Picks the first name cbProjectRcjUser offers for the characteristic row at index row.
+        // The names cbProjectRcjUser offers, opened on the characteristic row at index row.
         static string[] Names(formBillProp form, int row)
         {
             var grid = Get<FlexGridEx.FlexGridEx>(form, "gridEx1");
@@ -92,7 +67,7 @@ namespace Bid.Tests
             DataRow bill = Bill();
             BillData data = (BillData)bill.Table.DataSet;
             bool hasMb = true;
-            bool ok = Dialog(() => formBillProp.EditBillProp(bill, ref hasMb), form =>
+            bool ok = Dialogs.Run<formBillProp, bool>(() => formBillProp.EditBillProp(bill, ref hasMb), form =>
             {
                 Assert.Equal("一标段", Get<TextBox>(form, "TENDERPROJECTtxt").Text);
                 Get<TextBox>(form, "TENDERPROJECTtxt").Text = "二标段";
@@ -147,7 +122,7 @@ namespace Bid.Tests
             DataRow bill = Bill();
             object[] before = bill.ItemArray;
 
-            bool ok = Dialog(() => formBillProp.EditBillProp(bill, 1), form =>
+            bool ok = Dialogs.Run<formBillProp, bool>(() => formBillProp.EditBillProp(bill, 1), form =>
             {
                 Assert.Equal(1, Get<TabControl>(form, "tabControlProjectDE").SelectedIndex);
                 DataTable chars = Get<DataTable>(form, "_Char");
