@@ -13,7 +13,7 @@ namespace Bid.Bidder
     {
         /// <summary>
         /// Checks a file in frmBillFileCheck, shows the check's messages and, where the check gave
-        /// a document, the project's fees.
+        /// a document, the project's fees. A dialog closed by its close box gave none.
         /// </summary>
         [STAThread]
         public static void Main()
@@ -25,7 +25,7 @@ namespace Bid.Bidder
             {
                 MessageBox.Show(sbCheckInfo.ToString());
             }
-            if (frmBillFileCheck.doc == null)
+            if (frmBillFileCheck.doc == null || frmBillFileCheck.doc.DocumentElement == null)
             {
                 return;
             }

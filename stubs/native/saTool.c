@@ -1,6 +1,7 @@
 /* Stand-in for saTool.dll (see README.md): sat_EC encrypts ecv under a key stream drawn from
    msk and eck and returns it as hex; sat_DC turns that hex back into ecv with the same msk and
-   eck. A plain keyed stream, not the original cipher. */
+   eck. Where the bytes it decrypts are not UTF-8 text (a wrong key), sat_DC returns an empty
+   string, since Mono cannot marshal them. A plain keyed stream, not the original cipher. */
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -34,6 +35,23 @@ char *sat_EC(const char *msk, const char *eck, const char *ecv)
     return out;
 }
 
+/* Whether s is well-formed UTF-8: no stray, overlong or surrogate sequences, nothing past U+10FFFF. */
+static int is_utf8(const unsigned char *s)
+{
+    while (*s) {
+        int n = *s < 0x80 ? 0 : *s >= 0xC2 && *s < 0xE0 ? 1 : *s >= 0xE0 && *s < 0xF0 ? 2 : *s >= 0xF0 && *s < 0xF5 ? 3 : -1;
+        if (n < 0) return 0;
+        uint32_t c = n ? *s & (0x3F >> n) : *s;
+        for (int i = 1; i <= n; i++) {
+            if ((s[i] & 0xC0) != 0x80) return 0;
+            c = (c << 6) | (s[i] & 0x3F);
+        }
+        if ((n == 2 && (c < 0x800 || (c >= 0xD800 && c < 0xE000))) || (n == 3 && (c < 0x10000 || c > 0x10FFFF))) return 0;
+        s += n + 1;
+    }
+    return 1;
+}
+
 char *sat_DC(const char *msk, const char *eck, const char *ecv)
 {
     uint64_t x = seed(msk, eck);
@@ -45,5 +63,6 @@ char *sat_DC(const char *msk, const char *eck, const char *ecv)
         out[i] = (char)(v ^ next(&x));
     }
     out[n / 2] = 0;
+    if (!is_utf8((unsigned char *)out)) out[0] = 0;
     return out;
 }

@@ -109,6 +109,8 @@ namespace Bid.Tests
             Assert.NotEqual("13800 元", enc);
             Assert.Equal("13800 元", Libs.sat_DC("msk", "key", enc));
             Assert.NotEqual(enc, Libs.sat_EC("msk", "other", "13800 元"));
+            // A wrong key decrypts to bytes that are no text; the stand-in hands back a string all the same.
+            Assert.NotEqual("投标人:张三 1234", Libs.sat_DC("MSK1", "key-8", Libs.sat_EC("MSK1", "key-9", "投标人:张三 1234")));
         }
     }
 }
