@@ -1564,7 +1564,8 @@ namespace Bid.Bidder.GUI
             { 
                 return "";
             }
-            return xmlReader.ReadElementString();
+            // Stops on the element's end tag, so the caller's next Read reaches the node after it.
+            return xmlReader.ReadString();
 
         }
         #endregion
@@ -1671,8 +1672,9 @@ namespace Bid.Bidder.GUI
 
                 return res;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                error = ex.Message;
                 return res;
             }
             finally

@@ -506,15 +506,18 @@ namespace Bid.Bidder.UC
                 fgColor = tv_node.ForeColor; bgColor = tv_node.BackColor;
             }
             // Fills from the node's left edge to the full control width, so the highlight spans
-            // the whole row. The brushes are never disposed.
-            e.Graphics.FillRectangle(
-                new SolidBrush(bgColor),
-                new Rectangle(e.Bounds.Location,
-                    new Size(tv_node.Width - e.Bounds.X, e.Bounds.Height))
-            );
-            // The 3-pixel offset lowers the text within the node's bounds.
-            e.Graphics.DrawString(e.Node.Text,
-                tv_node.Font, new SolidBrush(fgColor), e.Bounds.X, e.Bounds.Y + 3);
+            // the whole row.
+            using (SolidBrush bgBrush = new SolidBrush(bgColor), fgBrush = new SolidBrush(fgColor))
+            {
+                e.Graphics.FillRectangle(
+                    bgBrush,
+                    new Rectangle(e.Bounds.Location,
+                        new Size(tv_node.Width - e.Bounds.X, e.Bounds.Height))
+                );
+                // The 3-pixel offset lowers the text within the node's bounds.
+                e.Graphics.DrawString(e.Node.Text,
+                    tv_node.Font, fgBrush, e.Bounds.X, e.Bounds.Y + 3);
+            }
         }
         #endregion
 
