@@ -371,10 +371,8 @@ namespace Bid.Common.Ctrls
 
             CurDataRowBill["TENDERPROJECT"] = TENDERPROJECTtxt.Text;
             CurDataRowBill["BasicCusOutlays"] = txtFindShortKeyWord.Text;
-            // Throws FormatException on empty or non-numeric text, and nothing is caught here; it
-            // runs after the filtering above, so the temporary tables are already altered when it
-            // fails.
-            CurDataRowBill["PRICE"] = double.Parse(textEditCodeLineCount.Text);
+            // Empty or non-numeric text counts as 0, as the rate fields do.
+            CurDataRowBill["PRICE"] = ConvertType.Convert2Double(textEditCodeLineCount.Text);
             CurDataRowBill["NEED_FX"] = bNeedFx;
 
             // Read once so every copied child row gets the bill's category; the cast fails if the

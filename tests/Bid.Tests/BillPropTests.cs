@@ -107,6 +107,14 @@ namespace Bid.Tests
             Assert.Equal(1230.0, bill["MATCOST"]);
             Assert.Equal(450.0, bill["MACHINECOST"]);
             Assert.Equal(1, data.BillDe.Rows.Count);
+
+            // An empty price is saved as 0.
+            Dialogs.Run<formBillProp, bool>(() => formBillProp.EditBillProp(bill), form =>
+            {
+                Get<TextBox>(form, "textEditCodeLineCount").Text = "";
+                form.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(0.0, bill["PRICE"]);
         }
 
         [Fact]
@@ -168,8 +176,10 @@ namespace Bid.Tests
             fx.Remove();
             Assert.Equal(new[] { "rg" }, shown(form.gcRg));
             Assert.True((bool)form.bd.BillRCJ.Select("PRICE_ATTRIB='rg'").Single()["TEMP_MODI"]);
+            Assert.True(fx.ValueChanged());
 
             form.GLF = "20";
+            form.SJ = "4";
             Assert.True(fx.ValueChanged());
             Get<CheckBox>(form, "chkModiRgf").Checked = true;
             fx.Save();
@@ -178,7 +188,22 @@ namespace Bid.Tests
             Assert.Equal(450.0, bill["MACHINECOST"]);
             Assert.Equal(1.0, bill["ADJUSTPRICE"]);
             Assert.Equal(20.0, bill["FEERATE_POINT"]);
+            Assert.Equal(4.0, bill["TAX_POINT"]);
             Assert.Equal(4, bill.GetChildRows("B_BB_RCJ").Length);
+
+            // Once all its rows are removed, a saved bill's costs are zero.
+            bill = Bill();
+            bill.GetChildRows("B_BB_RCJ").Single(r => (string)r["PRICE_ATTRIB"] == "clf").Delete();
+            fx.UpdateUI(bill);
+            fx.Save();
+            Assert.Equal(260.0, bill["LABORCOST"]);
+            foreach (GridControl g in new[] { form.gcRg, form.gcCl, form.gcJx })
+            {
+                foreach (DataGridViewRow row in g.Rows) row.Selected = !row.IsNewRow;
+                fx.RemoveRows((GridView)g.DefaultView);
+            }
+            fx.Save();
+            Assert.Equal(new object[] { 0.0, 0.0, 0.0 }, new[] { bill["LABORCOST"], bill["MATCOST"], bill["MACHINECOST"] });
         }
     }
 }

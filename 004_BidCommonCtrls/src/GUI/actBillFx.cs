@@ -206,7 +206,7 @@ namespace Bid.Common.Ctrls.GUI
                             bool bISus = ConvertType.Convert2bool(row["temp_modi"]);
                             if (!bISus)//系统带出的费用系数临时修改的项不允许删除
                             {
-                                _Page.bd.BillRCJ.Rows.Remove(row);
+                                row.Delete();
                             }
                             
                         }
@@ -219,7 +219,7 @@ namespace Bid.Common.Ctrls.GUI
                             bool bISus = ConvertType.Convert2bool(row["temp_modi"]);
                             if (!bISus)//系统带出的费用系数临时修改的项不允许删除
                             {
-                                _Page.bd.BillRCJ.Rows.Remove(row);
+                                row.Delete();
                             }
                         }
 
@@ -236,7 +236,7 @@ namespace Bid.Common.Ctrls.GUI
                         foreach (int i in rows.Reverse())
                         {
                             DataRow row = gv.GetDataRow(i);
-                            _Page.bd.BillDe.Rows.Remove(row);
+                            row.Delete();
                         }
                     }
                     else//单选
@@ -244,7 +244,7 @@ namespace Bid.Common.Ctrls.GUI
                         DataRow row = gv.GetDataRow(gv.FocusedRowHandle);
                         if (row != null)
                         {
-                            _Page.bd.BillDe.Rows.Remove(row);
+                            row.Delete();
                         }
 
                     }
@@ -264,7 +264,7 @@ namespace Bid.Common.Ctrls.GUI
             foreach (int i in rows.Reverse())
             {
                 DataRow row = gv.GetDataRow(i);
-                _Page.bd.BillRCJ.Rows.Remove(row);
+                row.Delete();
             }
 
             this.UpdatePrice();
@@ -313,6 +313,8 @@ namespace Bid.Common.Ctrls.GUI
                 tb.Rows.Remove(row);
             }
             //加入到清单行中
+            // Rows the user removed stay here as Deleted, so removing every row still writes the
+            // sums, zero.
             if (_Page.bd.BillRCJ.Rows.Count > 0)
             {
                     double sumrg = 0;
@@ -323,8 +325,9 @@ namespace Bid.Common.Ctrls.GUI
                     double sumBaseRg = 0;
                     foreach (DataRow Row in _Page.bd.BillRCJ.Rows)
                     {
+                        if (Row.RowState == DataRowState.Deleted) continue;
 
-                        // Every working row is copied back, including the fee rows. Only the rg,
+                        // Every working row not removed is copied back, including the fee rows. Only the rg,
                         // cl, jx and sb attributes add to the cost sums.
                         DataRow row = tb.NewRow();
                         row.ItemArray = Row.ItemArray;
@@ -387,6 +390,7 @@ namespace Bid.Common.Ctrls.GUI
             {
                 foreach (DataRow Row in _Page.bd.BillDe.Rows)
                 {
+                    if (Row.RowState == DataRowState.Deleted) continue;
                     DataRow row = tbDe.NewRow();
                     row.ItemArray = Row.ItemArray;
                     tbDe.Rows.Add(row);
@@ -394,6 +398,7 @@ namespace Bid.Common.Ctrls.GUI
              }
             _Page.BillRow["FEERATE_POINT"] = ConvertType.Convert2Double(_Page.GLF);
             _Page.BillRow["MGMT_POINT"] = ConvertType.Convert2Double(_Page.LR);
+            _Page.BillRow["TAX_POINT"] = ConvertType.Convert2Double(_Page.SJ);
             // The indirect cost rate is always reset to zero by this form.
             _Page.BillRow["INDIRECTCOST_POINT"] = 0;
             _Page.BillRow["NEED_FX"] = _Page.bNeedFx;
