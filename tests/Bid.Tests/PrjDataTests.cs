@@ -13,6 +13,7 @@ namespace Bid.Tests
             DataRow row = pd.prjInfo.NewRow();
             row["PrjName"] = "教学楼";
             row["prjMode"] = "2";
+            row[PrjData.PrjGLF_FIELD] = 3.5; row[PrjData.PrjLR_FIELD] = 7.0; row[PrjData.PrjSJ_FIELD] = 9.0;
             pd.prjInfo.Rows.Add(row);
             return pd;
         }
@@ -36,6 +37,7 @@ namespace Bid.Tests
             Assert.Equal("2026-12-01", copy.ZbFileDate);
             Assert.Equal(5, copy.prjOther.Rows.Count);
             Assert.Equal(DataRowState.Added, copy.prjInfo.Rows[0].RowState);
+            Assert.Equal(new object[] { 3.5, 7.0, 9.0 }, new[] { PrjData.PrjGLF_FIELD, PrjData.PrjLR_FIELD, PrjData.PrjSJ_FIELD }.Select(f => copy.prjInfo.Rows[0][f]));
 
             // Five rows or more stay as they are.
             copy.prjOther.Rows[0]["PrjOtherName"] = "kept";
@@ -45,6 +47,9 @@ namespace Bid.Tests
             copy.UpdatePrjID(42);
             Assert.Equal(42, copy.PrjID);
             Assert.All(copy.prjOther.Rows.Cast<DataRow>(), r => Assert.Equal(42, r["PrjID"]));
+
+            // Text that doesn't parse is an error, not an empty project.
+            Assert.ThrowsAny<System.Exception>(() => copy.XmlData = pd.XmlData.Substring(0, pd.XmlData.Length / 2));
         }
 
         static readonly string[] DeRCJColumns =

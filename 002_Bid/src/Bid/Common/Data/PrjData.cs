@@ -88,9 +88,9 @@ namespace Bid.Common.Data
         public const string PrjBidYLL_FIELD = "PrjBidYLL";
         public const string PrjOutLabour_FIELD = "PrjOutLabour";
         public const string PrjOtherLabour_FIELD = "PrjOtherLabour";
-        public const string PrjGLF_FIELD = "GLF";
-        public const string PrjLR_FIELD = "LR";
-        public const string PrjSJ_FIELD = "SJ";
+        public const string PrjGLF_FIELD = "PrjGLF";
+        public const string PrjLR_FIELD = "PrjLR";
+        public const string PrjSJ_FIELD = "PrjSJ";
         public const string PrjBidWriteUnit_FIELD = "PrjBidWriteUnit";
         public const string PrjBidWriter_FIELD = "PrjBidWriter";
         public const string PrjBidWriteDate_FIELD = "PrjBidWriteDate";
@@ -2469,14 +2469,13 @@ namespace Bid.Common.Data
                     {
                         System.IO.StringReader r =
                             new System.IO.StringReader(value);
-                        // Any exception while reading is caught and discarded here. A malformed
-                        // string therefore makes the setter return normally, and callers must
-                        // inspect the tables to learn whether anything was loaded.
+                        // Any exception while reading reaches the caller, so a string that
+                        // doesn't parse or fit is not taken for an empty project.
                         try
                         {
                             // DTDs are refused and no resolver is set, so the text cannot pull in
                             // external entities. A string that contains a DTD makes the reader
-                            // throw, and the catch below absorbs that.
+                            // throw.
                             var settings = new System.Xml.XmlReaderSettings();
                             settings.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
                             settings.XmlResolver = null;
@@ -2490,6 +2489,7 @@ namespace Bid.Common.Data
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                         r.Close();
                     }
