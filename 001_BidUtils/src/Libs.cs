@@ -123,9 +123,9 @@ namespace Bid.Utils
         {
             if (!File.Exists(path))
                 return true;
-            // File.Open with only a mode asks for read/write access and no sharing, so a read-only
-            // or locked file throws here; callers' catch blocks turn that into false.
-            Stream stream = File.Open(path, FileMode.Open);
+            // Opened for reading only and shared, so a read-only file or one another process holds
+            // open still has its length read.
+            Stream stream = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             try
             {
                 return stream.Length == 0L;
