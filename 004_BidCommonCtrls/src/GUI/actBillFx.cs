@@ -327,7 +327,7 @@ namespace Bid.Common.Ctrls.GUI
                     {
                         if (Row.RowState == DataRowState.Deleted) continue;
 
-                        // Every working row not removed is copied back, including the fee rows. Only the rg,
+                        // Every row left is copied back, including the fee rows. Only the rg,
                         // cl, jx and sb attributes add to the cost sums.
                         DataRow row = tb.NewRow();
                         row.ItemArray = Row.ItemArray;
