@@ -10,16 +10,15 @@ namespace Bid.Utils
     public class Libs
     {
         /// <summary>
-        /// Version tags reported by the unpack methods and accepted by the pack methods; the unpack
-        /// methods set 1 directly, which equals this value.
+        /// Version tags reported by the unpack methods and accepted by the pack methods.
         /// </summary>
         public const int cst_FileVersion1 = 1;
         /// <summary>
         /// Equals 10, and only this value selects the second format when packing; every other tag,
         /// 1 and 100 included, packs in the first format.
         /// </summary>
-        public const int cst_FileVersion2 = 1 * 10;
-        public const int cst_FileVersion3 = 1 * 100;
+        public const int cst_FileVersion2 = 10;
+        public const int cst_FileVersion3 = 100;
     #region Parser 
 
         /// <summary>
@@ -145,8 +144,8 @@ namespace Bid.Utils
         /// <returns>Выполнилась ли операция</returns>
         public static bool do_UnzipBillA(string src, ref string dst, out int tag)
         {
-            // Calls into BillZipA from this method run one at a time on the shared lock object m.
-            lock(m)
+            // Calls into BillZipA from this method run one at a time on the shared lock object.
+            lock(unzipLock)
             {
                 bool ret = false;
                 // tag stays 0 when neither format unpacks or an exception is caught.
@@ -158,7 +157,7 @@ namespace Bid.Utils
                     // the second format is tried on the same src.
                     if ((UnzipFileA("BILL_40698DWORD0600DWORD11910DWORD0416", src, ref dst)) && dst != "" && !IsFileMissingOrEmpty(dst))
                     {
-                        tag = 1;
+                        tag = cst_FileVersion1;
                         ret = true;
                     }
                     else if ((utransFileA("040698DWORD06151628DWORD23432520", src, ref dst)))
@@ -205,7 +204,7 @@ namespace Bid.Utils
                 // the output file is not checked.
                 if ((UnzipBill("BILL_7AC4B78A74DB07892269F8F8BB0C705E", src, ref dst)) && (dst != ""))
                 {
-                    tag = 1;
+                    tag = cst_FileVersion1;
                     ret = true;
                 }
                 else if ((utrans("7AC4B78A74DB07892269F8F8BB0C705E", src, ref dst)))
@@ -399,6 +398,6 @@ namespace Bid.Utils
         /// <summary>
         /// Shared by every caller of do_UnzipBillA in the process.
         /// </summary>
-        private static object m = new object();
+        private static object unzipLock = new object();
     }
 }
