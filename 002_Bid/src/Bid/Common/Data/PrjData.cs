@@ -461,7 +461,7 @@ namespace Bid.Common.Data
 
 
         #endregion
-        private void InitClass1()
+        private void InitFileInfoTable()
         {
             DataTable prjFileInfoTable = null;
             DataColumnCollection prjFileInfoColumns = null;
@@ -498,7 +498,7 @@ namespace Bid.Common.Data
                 return this.Tables["FileInfo"];
             }
         }
-        private void InitClass2()
+        private void InitPrjInfoTable()
         {
             DataTable prjInfoTable = null;
             DataColumnCollection prjInfoColumns = null;
@@ -757,7 +757,7 @@ namespace Bid.Common.Data
             Tables.Add(prjInfoTable);
         }
 
-        private void InitClass3()
+        private void InitBNCHTable()
         {
             DataTable BNCHTable = null;
             DataColumnCollection BNCHcolumns = null;
@@ -790,7 +790,7 @@ namespace Bid.Common.Data
             column.DefaultValue = "";
             Tables.Add(BNCHTable);
         }
-        private void InitClass4()
+        private void InitDtxmTable()
         {
             DataTable prjDtxmTable = null;
             DataColumnCollection prjDtxmcolumns = null;
@@ -897,8 +897,8 @@ namespace Bid.Common.Data
             // Relations.Add with single columns creates a unique constraint on PrjInfo.PrjID and a
             // foreign key on Dtxm.PrjID, with Cascade update and delete rules. While constraints
             // are enforced, a Dtxm row with a non-null PrjID must match an existing PrjInfo row.
-            // The parent is read through the prjInfo property, so InitClass2 must already have
-            // run.
+            // The parent is read through the prjInfo property, so InitPrjInfoTable must already
+            // have run.
             System.Data.DataColumn parentColumn =
               prjInfo.Columns["PrjID"];
             System.Data.DataColumn childColumn =
@@ -910,7 +910,7 @@ namespace Bid.Common.Data
             // of at the top level.
             relation.Nested = true;
         }
-        private void InitClass5()
+        private void InitPrjBillTable()
         {
             DataTable prjBillDataTable = null;
             DataColumnCollection prjBillDatacolumns = null;
@@ -1008,7 +1008,7 @@ namespace Bid.Common.Data
                 childColumn);
             relation.Nested = true;
         }
-        private void InitClass6()
+        private void InitPrjMethodTable()
         {
             DataTable prjMethodTable = null;
             DataColumnCollection prjMethodcolumns = null;
@@ -1152,7 +1152,7 @@ namespace Bid.Common.Data
                 return this.Tables["PrjMethodRCJ"];
             }
         }
-        private void InitClass7()
+        private void InitPrjMethodRCJTable()
         {
             DataTable prjMethodRCJTable = null;
             DataColumnCollection prjMethodRCJcolumns = null;
@@ -1246,7 +1246,7 @@ namespace Bid.Common.Data
             }
         }
 
-        private void InitClass8()
+        private void InitPrjMethodDeTable()
         {
             DataTable prjMethodDETable = null;
             DataColumnCollection prjMethodDEcolumns = null;
@@ -1312,7 +1312,7 @@ namespace Bid.Common.Data
                 childColumn);
             relation.Nested = true;
         }
-        private void InitClass9()
+        private void InitPrjOtherTable()
         {
             DataTable prjOtherTable = null;
             DataColumnCollection prjOthercolumns = null;
@@ -1368,7 +1368,7 @@ namespace Bid.Common.Data
                 childColumn);
             relation.Nested = true;
         }
-        private void InitClassOtherFX()
+        private void InitPrjOtherFXTable()
         {
             DataTable prjOtherFXTable = null;
             DataColumnCollection prjOtherFXcolumns = null;
@@ -1452,7 +1452,7 @@ namespace Bid.Common.Data
                 return this.Tables["PrjOtherFX"];
             }
         }
-        private void InitClass10()
+        private void InitLXXMTable()
         {
             DataTable prjLXXMTable = null;
             DataColumnCollection prjLXXMcolumns = null;
@@ -1541,7 +1541,7 @@ namespace Bid.Common.Data
                 return this.Tables["LXXM"];
             }
         }
-        private void InitClass11()
+        private void InitPrjFeeTable()
         {
             DataTable prjFeeTable = null;
             DataColumnCollection prjFeecolumns = null;
@@ -1573,7 +1573,7 @@ namespace Bid.Common.Data
                 childColumn);
             relation.Nested = true;
         }
-        private void InitClass12()
+        private void InitPrjRCJPriceTable()
         {
             DataTable prjRCJPriceTable = null;
             DataColumnCollection prjRCJPricecolumns = null;
@@ -1723,7 +1723,7 @@ namespace Bid.Common.Data
 
             }
         }
-        private void InitClass13()
+        private void InitPrjMajorRCJTable()
         {
             DataTable prjMajorRCJTable = null;
             DataColumnCollection prjMajorRCJcolumns = null;
@@ -1810,7 +1810,7 @@ namespace Bid.Common.Data
                 return this.Tables["PrjMajorRCJ"];
             }
         }
-        private void InitClass14()
+        private void InitPrjCortrolParamTable()
         {
             DataTable prjCortrolParamTable = null;
             DataColumnCollection prjCortrolParamcolumns = null;
@@ -1864,7 +1864,7 @@ namespace Bid.Common.Data
                 return this.Tables["PrjCortrolParam"];
             }
         }
-        private void InitClass15()
+        private void InitPrjMaterialParaTable()
         {
             DataTable prjMaterialParaTable = null;
             DataColumnCollection prjMaterialParacolumns = null;
@@ -1897,7 +1897,7 @@ namespace Bid.Common.Data
                 return this.Tables["PrjMaterialPara"];
             }
         }
-        private void InitClass16()
+        private void InitPrjOtherCostTable()
         {
             DataTable prjOtherCostTable = null;
             DataColumnCollection prjOtherCostcolumns = null;
@@ -1962,7 +1962,7 @@ namespace Bid.Common.Data
                 return this.Tables["PrjOtherCost"];
             }
         }
-        private void InitClass17()
+        private void InitPrjOtherCostSumTable()
         {
             DataTable prjOtherCostSumTable = null;
             DataColumnCollection prjOtherCostSumcolumns = null;
@@ -2003,7 +2003,7 @@ namespace Bid.Common.Data
             }
         }
 
-        private void InitClass18()
+        private void InitPrjSGJXTable()
         {
             DataTable prjSGJXTable = null;
             DataColumnCollection prjSGJXcolumns = null;
@@ -2074,7 +2074,7 @@ namespace Bid.Common.Data
                 PrjSGJX.Rows[i]["RowNum"] = i.ToString();
             }
         }
-        private void InitClass19()
+        private void InitPrjSGJXCostTable()
         {
             DataTable prjSGJXcostTable = null;
             DataColumnCollection prjSGJXcostcolumns = null;
@@ -2137,7 +2137,7 @@ namespace Bid.Common.Data
             }
         }
 
-        private void InitClass20()
+        private void InitPrjEQBillTable()
         {
             DataTable prjEQBillTable = null;
             DataColumnCollection prjEQBillcolumns = null;
@@ -2207,39 +2207,38 @@ namespace Bid.Common.Data
         }
         /// <summary>
         /// The call order matters. Each relation looks up its parent through a property that
-        /// returns Tables[name], which is null until that table has been added. PrjInfo
-        /// (InitClass2) must precede every table related by PrjID. PrjMethod (InitClass6) must
-        /// precede PrjMethodRCJ and PrjMethodDe. PrjOther (InitClass9) must precede PrjOtherFX,
-        /// which must precede LXXM (InitClass10). PrjSGJX (InitClass18) must precede PrjSGJXCost
-        /// (InitClass19). The order also fixes the sequence of Tables that UpdatePrjID walks, and
-        /// PrjMaterialPara (InitClass15) is added last.
+        /// returns Tables[name], which is null until that table has been added. PrjInfo must
+        /// precede every table related by PrjID. PrjMethod must precede PrjMethodRCJ and
+        /// PrjMethodDe. PrjOther must precede PrjOtherFX, which must precede LXXM. PrjSGJX must
+        /// precede PrjSGJXCost. The order also fixes the sequence of Tables that UpdatePrjID walks,
+        /// and PrjMaterialPara is added last.
         /// </summary>
         private void InitClass()
         {
             // DataSetName becomes the root element name in the XML written by WriteXml and
             // XmlData.
             this.DataSetName = "PrjData";
-            this.InitClass1();
-            this.InitClass2();
-            this.InitClass3();
-            this.InitClass4();
-            this.InitClass5();
-            this.InitClass6();
-            this.InitClass7();
-            this.InitClass8();
-            this.InitClass9();
-            this.InitClassOtherFX();
-            this.InitClass10();
-            this.InitClass11();
-            this.InitClass12();
-            this.InitClass13();
-            this.InitClass14();
-            this.InitClass16();
-            this.InitClass17();
-            this.InitClass18();
-            this.InitClass19();
-            this.InitClass20();
-            this.InitClass15();
+            this.InitFileInfoTable();
+            this.InitPrjInfoTable();
+            this.InitBNCHTable();
+            this.InitDtxmTable();
+            this.InitPrjBillTable();
+            this.InitPrjMethodTable();
+            this.InitPrjMethodRCJTable();
+            this.InitPrjMethodDeTable();
+            this.InitPrjOtherTable();
+            this.InitPrjOtherFXTable();
+            this.InitLXXMTable();
+            this.InitPrjFeeTable();
+            this.InitPrjRCJPriceTable();
+            this.InitPrjMajorRCJTable();
+            this.InitPrjCortrolParamTable();
+            this.InitPrjOtherCostTable();
+            this.InitPrjOtherCostSumTable();
+            this.InitPrjSGJXTable();
+            this.InitPrjSGJXCostTable();
+            this.InitPrjEQBillTable();
+            this.InitPrjMaterialParaTable();
         }
 
         /// <summary>
@@ -2416,11 +2415,8 @@ namespace Bid.Common.Data
             // PrjID that PrjInfo does not yet hold, and the foreign key would throw. In
             // PrjMethodDe and PrjSGJXCost, PrjID is not part of any relation, so this loop is what
             // changes it there.
-            foreach (var dt in Tables)
+            foreach (DataTable tdt in Tables)
             {
-                // DataTableCollection enumerates DataTable objects only, so this cast always
-                // yields a table.
-                var tdt = dt as DataTable;
                 if (tdt.Columns.IndexOf("PrjID") != -1)
                 {
                     foreach (DataRow row in tdt.Rows)
@@ -2459,37 +2455,28 @@ namespace Bid.Common.Data
                 try
                 {
                     // Clear empties every table but keeps the schema, and this includes the
-                    // FileInfo row seeded in InitClass1. After an empty string the dataset has no
-                    // rows at all; the ZbFileDate and ZbfName setters re-add a FileInfo row when
-                    // needed. A null value passes the check below and makes StringReader throw
-                    // ArgumentNullException outside the inner catch, after the tables were already
-                    // cleared.
+                    // FileInfo row seeded in InitFileInfoTable. After an empty string the dataset
+                    // has no rows at all; the ZbFileDate and ZbfName setters re-add a FileInfo row
+                    // when needed. A null value passes the check below and makes StringReader throw
+                    // ArgumentNullException, after the tables were already cleared.
                     Clear();
                     if (value != "")
                     {
                         System.IO.StringReader r =
                             new System.IO.StringReader(value);
                         // Any exception while reading reaches the caller, so a string that
-                        // doesn't parse or fit is not taken for an empty project.
-                        try
+                        // doesn't parse or fit is not taken for an empty project. DTDs are refused
+                        // and no resolver is set, so the text cannot pull in external entities. A
+                        // string that contains a DTD makes the reader throw.
+                        var settings = new System.Xml.XmlReaderSettings();
+                        settings.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
+                        settings.XmlResolver = null;
+                        using (var xr = System.Xml.XmlReader.Create(r, settings))
                         {
-                            // DTDs are refused and no resolver is set, so the text cannot pull in
-                            // external entities. A string that contains a DTD makes the reader
-                            // throw.
-                            var settings = new System.Xml.XmlReaderSettings();
-                            settings.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
-                            settings.XmlResolver = null;
-                            using (var xr = System.Xml.XmlReader.Create(r, settings))
-                            {
-                                // Reading a DiffGram applies rows to the tables already defined
-                                // here and does not infer schema. The text must therefore come
-                                // from a dataset with the same table and column names.
-                                this.ReadXml(xr, System.Data.XmlReadMode.DiffGram);
-                            }
-                        }
-                        catch (Exception)
-                        {
-                            throw;
+                            // Reading a DiffGram applies rows to the tables already defined
+                            // here and does not infer schema. The text must therefore come
+                            // from a dataset with the same table and column names.
+                            this.ReadXml(xr, System.Data.XmlReadMode.DiffGram);
                         }
                         r.Close();
                     }
@@ -2515,17 +2502,15 @@ namespace Bid.Common.Data
             System.Data.DataTable BillDe, System.Data.DataTable BillRCJ,
             System.Data.DataTable DeRCJ)
         {
-            BillRCJ.Clone();
             var RCJMethod_Temp = DeRCJ.Clone();
-            string filter = "";
-            filter = keyFieldName + "='" + key + "'";
+            string filter = keyFieldName + "='" + key + "'";
             // Copying the matching BillDe rows into a private clone limits the BillRowCode lookups
             // below to rows for this key. BillDe itself is not changed.
             var DemethodRows = BillDe.Select(filter, "");
-            var xxxDe = BillDe.Clone();
+            var keyDe = BillDe.Clone();
             foreach (var trow in DemethodRows)
             {
-                xxxDe.Rows.Add(trow.ItemArray);
+                keyDe.Rows.Add(trow.ItemArray);
             }
             filter = "DtxmID='" + DtxmID
             + "' and BillDataID='" + BillDataID
@@ -2537,13 +2522,13 @@ namespace Bid.Common.Data
             {
                 var fidx = "BillRowCode='"
                     + dder["BillRowCode"].ToString() + "'";
-                var xxxde = xxxDe.Select(fidx);
+                var billDeRows = keyDe.Select(fidx);
                 // This takes the first BillDe row with the same BillRowCode. If none matches,
                 // indexing [0] throws IndexOutOfRangeException. The unboxing cast needs Amount to
                 // be a non-null double, and otherwise throws InvalidCastException. The same holds
                 // for MethodDeAmount and ZbrAmount below.
-                var BillAmo = (double)xxxde[0]["Amount"];
-                var DeAmo = (double)1;
+                var BillAmo = (double)billDeRows[0]["Amount"];
+                double DeAmo = 1;
                 // A MethodDeAmount of zero is treated as 1 so the product is not forced to zero.
                 // With ZbrAmount 2 and bill Amount 10 the result is then 1 * 2 * 10 = 20.
                 if ((double)dder["MethodDeAmount"] != 0)
@@ -2597,7 +2582,7 @@ namespace Bid.Common.Data
                         + "' and Price="
                         + ConvertType.Convert2Double(
                                 RCJMethod_Temp.Rows[0]["MethodRCJPrice"])
-                            .ToString(CfgData.FloatRdotWDigits) + "";
+                            .ToString(CfgData.FloatRdotWDigits);
                 }
                 else
                 {
@@ -2658,10 +2643,10 @@ namespace Bid.Common.Data
                 RCJMethodview.Rows.Add(nrow);
                 // Select uses the same filter as Compute above, so exactly the rows just summed
                 // are removed, row 0 included.
-                var ttrows = RCJMethod_Temp.Select(filter);
-                foreach (var tttrow in ttrows)
+                var groupRows = RCJMethod_Temp.Select(filter);
+                foreach (var groupRow in groupRows)
                 {
-                    tttrow.Delete();
+                    groupRow.Delete();
                 }
             }
             return RCJMethodview;
