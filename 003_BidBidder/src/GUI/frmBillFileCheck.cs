@@ -300,11 +300,11 @@ namespace Bid.Bidder.GUI
         }
 
         //校验用的xsd文件
-        private string xsldir = "";
+        private string xsdFile = "";
         //校验文件
         private string chkFile = "";
-        private string filename1 = "";
-        private string filename2 = "";
+        private string newBillFile = "";
+        private string oldBillFile = "";
         public static XmlDocument doc = new XmlDocument();
         public static PrjData projectData = new PrjData();
         private StringBuilder sbCheckInfo;
@@ -371,7 +371,7 @@ namespace Bid.Bidder.GUI
             }
             XmlSchemaSet xssSchema = new XmlSchemaSet();
             // Closed once read, so that the next check can write the schema file again.
-            using (XmlReader xsd = XmlReader.Create(xsldir))
+            using (XmlReader xsd = XmlReader.Create(xsdFile))
             {
                 xssSchema.Add("", xsd);
             }
@@ -405,7 +405,7 @@ namespace Bid.Bidder.GUI
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            System.Reflection.Assembly aseembly;
+            System.Reflection.Assembly assembly;
             Stream stream;
             string[] files;
             byte[] Bytes;
@@ -428,7 +428,7 @@ namespace Bid.Bidder.GUI
             }
 
             string exechm = System.Environment.GetEnvironmentVariable("ECSDIR") + "\\bin";
-            aseembly = System.Reflection.Assembly.GetExecutingAssembly();
+            assembly = System.Reflection.Assembly.GetExecutingAssembly();
             stream = null;
 
             String sNewBillSign = "";
@@ -446,40 +446,40 @@ namespace Bid.Bidder.GUI
                     files = Directory.GetFiles(TmpFolder);
                     if (files.Length < 1)
                     {
-                        MessageBox.Show(("投标文件压缩包中未找到投标文件XML数据,请重新输入"));
+                        MessageBox.Show("投标文件压缩包中未找到投标文件XML数据,请重新输入");
                         return;
                     }
                     else
                     {
-                        filename1 = files[0];
+                        newBillFile = files[0];
                     }
                 }
                 else
                 {
-                    MessageBox.Show(("投标文件压缩包解压失败!"));
+                    MessageBox.Show("投标文件压缩包解压失败!");
                     return;
                 }
             }
             else
             {
-                filename1 = txtChkFilePath.Text;
+                newBillFile = txtChkFilePath.Text;
             }
-            filename2 = txtOldBillFilePath.Text;
+            oldBillFile = txtOldBillFilePath.Text;
 
-            string aseblyName;
+            string resourceNamespace;
             if (string.IsNullOrEmpty(sNewBillSign))
             {
-                aseblyName = "Bid.Common.ECS";
+                resourceNamespace = "Bid.Common.ECS";
             }
             else
             {
-                aseblyName = "Bid.Common." + sNewBillSign;
+                resourceNamespace = "Bid.Common." + sNewBillSign;
             }
             if (cmboxCheckType.SelectedIndex == 0)
             {
-                CopyFile(filename1);
-                stream = aseembly.GetManifestResourceStream(aseblyName + "." + "BillRepResp.xsd");
-                xsldir = exechm + "\\BillRepResp.xsd";
+                CopyFile(newBillFile);
+                stream = assembly.GetManifestResourceStream(resourceNamespace + "." + "BillRepResp.xsd");
+                xsdFile = exechm + "\\BillRepResp.xsd";
                 chkFile = temporaryFile;
                 if (chkFile == "")
                 {
@@ -489,17 +489,17 @@ namespace Bid.Bidder.GUI
             }
             if (cmboxCheckType.SelectedIndex == 1)
             {
-                CopyFile(filename2);
+                CopyFile(oldBillFile);
 
-                stream = aseembly.GetManifestResourceStream(aseblyName + "." + "BEBeansVfy.xsd");
-                xsldir = exechm + "\\BEBeansVfy.xsd";
+                stream = assembly.GetManifestResourceStream(resourceNamespace + "." + "BEBeansVfy.xsd");
+                xsdFile = exechm + "\\BEBeansVfy.xsd";
                 chkFile = temporaryFile;
             }
             if (cmboxCheckType.SelectedIndex == 2)
             {
-                CopyFile(filename2);
-                stream = aseembly.GetManifestResourceStream(aseblyName + "." + "BEBDCVfy.xsd");
-                xsldir = exechm + "\\BEBDCVfy.xsd";
+                CopyFile(oldBillFile);
+                stream = assembly.GetManifestResourceStream(resourceNamespace + "." + "BEBDCVfy.xsd");
+                xsdFile = exechm + "\\BEBDCVfy.xsd";
                 chkFile = temporaryFile;
             }
 
@@ -510,9 +510,9 @@ namespace Bid.Bidder.GUI
 
 
 
-            Encoding utf8BOM = new UTF8Encoding();
-            string fileStr = utf8BOM.GetString(Bytes);
-            StreamWriter objSW = new StreamWriter(xsldir, false, System.Text.Encoding.GetEncoding("UTF-8"));
+            Encoding utf8 = new UTF8Encoding();
+            string fileStr = utf8.GetString(Bytes);
+            StreamWriter objSW = new StreamWriter(xsdFile, false, System.Text.Encoding.GetEncoding("UTF-8"));
             objSW.Write(fileStr);
             objSW.Close();
             objSW.Dispose();
@@ -520,16 +520,16 @@ namespace Bid.Bidder.GUI
 
             if (cmboxCheckType.SelectedIndex != 0)
             {
-                @global.pg.SetMax(7, ("正在进行schema有效性及文件重放检验"));
+                @global.pg.SetMax(7, "正在进行schema有效性及文件重放检验");
             }
             else
             {
-                @global.pg.SetMax(5, ("正在进行schema有效性及文件重放检验"));
+                @global.pg.SetMax(5, "正在进行schema有效性及文件重放检验");
             }
 
             checkresult = true;
             doc = new XmlDocument();
-            @global.pg.Step(("开始进行schema有效性检验。."));
+            @global.pg.Step("开始进行schema有效性检验。.");
 
             if (ECSValueValidation(out checkresult))
             {
@@ -540,40 +540,40 @@ namespace Bid.Bidder.GUI
                         {
                             if (checkresult == true)
                             {
-                                if ((cmboxCheckType.SelectedIndex != 0))
+                                if (cmboxCheckType.SelectedIndex != 0)
                                 {
-                                    @global.pg.Step(("开始进行版本一致性检查....."));
+                                    @global.pg.Step("开始进行版本一致性检查.....");
                                     checkresult = CheckVersionConsistency();
                                 }
                                 if (checkresult == true)
                                 {
-                                    if ((cmboxCheckType.SelectedIndex != 0))
+                                    if (cmboxCheckType.SelectedIndex != 0)
                                     {
-                                        @global.pg.Step(("开始进行签名一致性检查....."));
+                                        @global.pg.Step("开始进行签名一致性检查.....");
                                         checkresult = CheckTotals(chkFile);
                                     }
                                 }
                                 if (checkresult == true)
                                 {
-                                    @global.pg.Step(("开始进行GUID唯一性检查....."));
+                                    @global.pg.Step("开始进行GUID唯一性检查.....");
                                     checkresult = CheckGuidUnique(chkFile);
                                     if (checkresult == true && cmboxCheckType.SelectedIndex == 0)
                                     {
-                                        @global.pg.Step(("开始进行gljgf GUID唯一性检查....."));
+                                        @global.pg.Step("开始进行gljgf GUID唯一性检查.....");
                                         checkresult = CheckMaterialBenchmark(chkFile);
                                     }
                                     if (checkresult == true && (cmboxCheckType.SelectedIndex != 0))
                                     {
-                                        @global.pg.Step(("开始进行清标投标文件日程计划GUID唯一性检查....."));
+                                        @global.pg.Step("开始进行清标投标文件日程计划GUID唯一性检查.....");
                                         checkresult = CheckScheduleData(chkFile);
                                     }
                                 }
                                 if (checkresult == true)
                                 {
-                                    if ((cmboxCheckType.SelectedIndex != 0))
+                                    if (cmboxCheckType.SelectedIndex != 0)
                                     {
                                         string ss = string.Empty;
-                                        @global.pg.Step(("开始进行清标客户端身份检验....."));
+                                        @global.pg.Step("开始进行清标客户端身份检验.....");
                                         checkresult = VerifyClientSignature(out ss);
                                         if (ss.Length > 0) sbCheckInfo.AppendLine(ss);
 
@@ -583,7 +583,7 @@ namespace Bid.Bidder.GUI
                             }
                             if (checkresult == true)
                             {
-                                @global.pg.Step(("开始进行预览文件生成....."));
+                                @global.pg.Step("开始进行预览文件生成.....");
                                 BidderFileOpr.FileSplit(chkFile, BidderFileOpr.dstPath);
                                 projectData.XmlData = File.ReadAllText(BidderFileOpr.dstPath + "\\fsgOujfIa.xml");
                                 doc = new XmlDocument();
@@ -614,11 +614,11 @@ namespace Bid.Bidder.GUI
         {
             if (cmboxCheckType.SelectedIndex == 0)
             {
-                OpenFileCheckDialog.Filter = (("清标答疑(*.BillRepResp)|*.BillRepResp"));
+                OpenFileCheckDialog.Filter = "清标答疑(*.BillRepResp)|*.BillRepResp";
             }
             else
             {
-                OpenFileCheckDialog.Filter = (("清标文件(*.BEBeansVfy)|*.BEBeansVfy"));
+                OpenFileCheckDialog.Filter = "清标文件(*.BEBeansVfy)|*.BEBeansVfy";
             }
             if (OpenFileCheckDialog.ShowDialog() == DialogResult.OK)
             {
@@ -1588,7 +1588,7 @@ namespace Bid.Bidder.GUI
                 }
                 File.CreateText(strFilePath).Close();
 
-                sr = new StreamReader(filename1, Encoding.GetEncoding("UTF-8"));
+                sr = new StreamReader(newBillFile, Encoding.GetEncoding("UTF-8"));
                 swnew = new StreamWriter(strFilePath, false, Encoding.GetEncoding("UTF-8"));
                 reader = new XmlTextReader(sr);
                 reader.XmlResolver = null;
@@ -1740,8 +1740,8 @@ namespace Bid.Bidder.GUI
         private bool CheckVersionConsistency()
         {
             bool result = true;
-            BidderFileOpr.FileClean(filename1, MemoryPatcher.DecryptResourceString(29556));
-            BidderFileOpr.FileClean(filename2, MemoryPatcher.DecryptResourceString(29572));
+            BidderFileOpr.FileClean(newBillFile, MemoryPatcher.DecryptResourceString(29556));
+            BidderFileOpr.FileClean(oldBillFile, MemoryPatcher.DecryptResourceString(29572));
             string[] newLines = File.ReadAllLines(BidderFileOpr.dstPathTemp + MemoryPatcher.DecryptResourceString(29588));
             string[] oldLines = File.ReadAllLines(BidderFileOpr.dstPathTemp + MemoryPatcher.DecryptResourceString(29606));
             string[] diffLines = FindFirstUnmatchedLine(newLines, oldLines);
@@ -1912,7 +1912,7 @@ namespace Bid.Bidder.GUI
         {
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.ValidationType = ValidationType.Schema;
-            settings.Schemas.Add("", XmlReader.Create(xsldir));
+            settings.Schemas.Add("", XmlReader.Create(xsdFile));
             string docName = MemoryPatcher.DecryptResourceString(30040);
             XmlReader reader = XmlReader.Create(chkFile);
             try
