@@ -10,8 +10,6 @@ using Bid.Bidder.FileHelper;
 using Bid.Bidder.UC;
 using Bid.Common;
 using Bid.Common.Helper;
-using Bid.Common.Settings;
-using Bid.Bidder.dlg;
 
 namespace Bid.Bidder.UC
 {
@@ -423,7 +421,7 @@ namespace Bid.Bidder.UC
                 // CreateNodes.
                 foreach (XmlElement child in mlist)
                 {
-                    if (child.Name.ToString() == "Fees")
+                    if (child.Name == "Fees")
                     {
                         this.CreateNodes(child.ChildNodes, "");
                     }
@@ -441,28 +439,28 @@ namespace Bid.Bidder.UC
             // Builds one row from the elements in nodelist. Each "XL" element recurses and uses
             // the current id as the parent code, so nested items hang under this row.
             string parentCode = "";
-            string SelectedCode = "";
+            string text = "";
             DataRow dr = m_gf_dataSource.NewRow();
             foreach (XmlElement element in nodelist)
             {
                 // The string is stored in the Int32 ID column and is converted by the DataTable,
                 // so a non-numeric id throws.
-                SelectedCode = element.InnerText;
-                if (element.Name.ToString() == "id")
-                { dr["ID"] = (string)SelectedCode; parentCode = SelectedCode; }
-                if (element.Name.ToString() == "code")
-                { dr["gf_code"] = (string)SelectedCode; }
-                if (element.Name.ToString() == "codename")
-                { dr["gf_name"] = (string)SelectedCode; }
-                if (element.Name.ToString() == "fee")
-                { dr["gf_fee"] = (string)SelectedCode; }
-                if (element.Name.ToString() == "calcbase")
-                { dr["gf_calcbase"] = (string)SelectedCode; }
-                if (element.Name.ToString() == "rate")
-                { dr["gf_rate"] = (string)SelectedCode; }
+                text = element.InnerText;
+                if (element.Name == "id")
+                { dr["ID"] = text; parentCode = text; }
+                if (element.Name == "code")
+                { dr["gf_code"] = text; }
+                if (element.Name == "codename")
+                { dr["gf_name"] = text; }
+                if (element.Name == "fee")
+                { dr["gf_fee"] = text; }
+                if (element.Name == "calcbase")
+                { dr["gf_calcbase"] = text; }
+                if (element.Name == "rate")
+                { dr["gf_rate"] = text; }
                 // The id must come before XL in document order. Otherwise children get an empty
                 // parent and show up at the top level.
-                if (element.Name.ToString() == "XL")
+                if (element.Name == "XL")
                 { this.CreateNodes(element.ChildNodes, parentCode); }
             }
             // Parent rows are added after their children, because the row is only added once the
@@ -493,11 +491,11 @@ namespace Bid.Bidder.UC
         {
             Color fgColor, bgColor;
             // Selected takes precedence over Hot when both flags are set.
-            if ((((int)e.State & (int)TreeNodeStates.Selected) > 0))
+            if ((e.State & TreeNodeStates.Selected) != 0)
             {
                 fgColor = Color.White; bgColor = Color.FromArgb(0x33, 0x99, 0xff);
             }
-            else if ((((int)e.State & (int)TreeNodeStates.Hot) > 0))
+            else if ((e.State & TreeNodeStates.Hot) != 0)
             {
                 fgColor = Color.Lime; bgColor = Color.Gray;
             }
