@@ -24,7 +24,7 @@ namespace Bid.Common.Ctrls
         , IRcjView
         , IBillFxView
     {
-        #region  瀹氫箟鎺т欢鍙橀噺
+        #region  定义控件变量
         private PersistentRepository persistentRepository1;
         private RepositoryItemMemoExEdit memoEditList;
         private PersistentRepository persistentRepository2;
@@ -181,7 +181,7 @@ namespace Bid.Common.Ctrls
         private bool bSealed = false;
         private static cwData m_cwBillData = new cwData();
         private bool bIsNewlyAddedProject = false;
-        private actRcjProp ctrlRcjGridHelperControlController = null;
+        private actRcjProp ctrlRcjPropController = null;
         private actBillFx ctrlZbrFxController = null;
         private BillData m_BillData = null;
         private string vBillUID = null;
@@ -200,7 +200,7 @@ namespace Bid.Common.Ctrls
             InitializeGridEditors();
             InitializeEventHandlers();
             m_BillData = new BillData();
-            this.ctrlRcjGridHelperControlController = new actRcjProp(this);
+            this.ctrlRcjPropController = new actRcjProp(this);
             this.ctrlZbrFxController = new actBillFx(this);
         }
         protected override void Dispose(bool disposing)
@@ -236,7 +236,7 @@ namespace Bid.Common.Ctrls
             m_This.MainBillCb.Visible = false;
             //
             RCJInfoParam rj = new RCJInfoParam(dr);
-            m_This.ctrlRcjGridHelperControlController.UpdateUI(rj);
+            m_This.ctrlRcjPropController.UpdateUI(rj);
             m_This.ctrlZbrFxController.UpdateUI(dr);
 
 
@@ -283,7 +283,7 @@ namespace Bid.Common.Ctrls
             m_This.bHasMb = bHasMb;
             //
             RCJInfoParam rj = new RCJInfoParam(dr);
-            m_This.ctrlRcjGridHelperControlController.UpdateUI(rj);
+            m_This.ctrlRcjPropController.UpdateUI(rj);
             m_This.ctrlZbrFxController.UpdateUI(dr);
 
             //显示界面
@@ -646,7 +646,7 @@ namespace Bid.Common.Ctrls
         {
             // Save RCJ and Rcjzbr Data
             RCJInfoParam rcjInfo = new RCJInfoParam(CurDataRowBill);
-            this.ctrlRcjGridHelperControlController.Save(ref rcjInfo);
+            this.ctrlRcjPropController.Save(ref rcjInfo);
             // Writes the values collected from the grid back onto the bill row after Save has
             // filled rcjInfo by reference.
             rcjInfo.UpdateRow(CurDataRowBill);

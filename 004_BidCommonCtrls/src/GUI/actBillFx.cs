@@ -95,26 +95,26 @@ namespace Bid.Common.Ctrls.GUI
             _Page.gcSb.DataSource = _Page.bd.DefaultViewManager.CreateDataView(_Page.bd.BillRCJ);
             _Page.gcDe.DataSource =_Page.bd.DefaultViewManager.CreateDataView(_Page.bd.BillDe);
             //管理费等费用为-1
-            string fillterRg = "price_attrib<>'clf' and price_attrib<>'jxf' and price_attrib<>'sbf' and (price_attrib='rg' or feeRate>=0)";
+            string filterRg = "price_attrib<>'clf' and price_attrib<>'jxf' and price_attrib<>'sbf' and (price_attrib='rg' or feeRate>=0)";
             // Each grid shows the rows of its own attribute plus the shared rows that have a
             // non-negative rate. It leaves out the fee-code rows that belong to the other three
             // grids. For example, the 'cl' grid hides 'rgf', 'jxf' and 'sbf' rows but can show a
             // 'clf' row when its rate is 0 or more.
-            string fillterCl = string.Format("price_attrib<>'rgf' and price_attrib<>'jxf' and price_attrib<>'sbf' and (price_attrib='cl' or feeRate>=0)");
-            string fillterjJx = string.Format("price_attrib<>'rgf' and price_attrib<>'clf' and price_attrib<>'sbf' and (price_attrib='jx' or feeRate>=0)");
-            string fillterSb = string.Format("price_attrib<>'rgf' and price_attrib<>'clf' and price_attrib<>'jxf' and (price_attrib='sb' or feeRate>=0)");
+            string filterCl = "price_attrib<>'rgf' and price_attrib<>'jxf' and price_attrib<>'sbf' and (price_attrib='cl' or feeRate>=0)";
+            string filterJx = "price_attrib<>'rgf' and price_attrib<>'clf' and price_attrib<>'sbf' and (price_attrib='jx' or feeRate>=0)";
+            string filterSb = "price_attrib<>'rgf' and price_attrib<>'clf' and price_attrib<>'jxf' and (price_attrib='sb' or feeRate>=0)";
             // The empty filter shows every row in BillDe.
-            string fillterDe = "";
+            string filterDe = "";
             DataView viewRg = (DataView)_Page.gcRg.BindingContext[_Page.gcRg.DataSource, _Page.gcRg.DataMember].List;
-            viewRg.RowFilter = fillterRg;
-            DataView viewCj = (DataView)_Page.gcCl.BindingContext[_Page.gcCl.DataSource, _Page.gcCl.DataMember].List;
-            viewCj.RowFilter = fillterCl;
+            viewRg.RowFilter = filterRg;
+            DataView viewCl = (DataView)_Page.gcCl.BindingContext[_Page.gcCl.DataSource, _Page.gcCl.DataMember].List;
+            viewCl.RowFilter = filterCl;
             DataView viewJx = (DataView)_Page.gcJx.BindingContext[_Page.gcJx.DataSource, _Page.gcJx.DataMember].List;
-            viewJx.RowFilter = fillterjJx;
-            DataView viewsb = (DataView)_Page.gcJx.BindingContext[_Page.gcSb.DataSource, _Page.gcJx.DataMember].List;
-            viewsb.RowFilter = fillterSb;
+            viewJx.RowFilter = filterJx;
+            DataView viewSb = (DataView)_Page.gcSb.BindingContext[_Page.gcSb.DataSource, _Page.gcSb.DataMember].List;
+            viewSb.RowFilter = filterSb;
             DataView viewDe = (DataView)_Page.gcDe.BindingContext[_Page.gcDe.DataSource, _Page.gcDe.DataMember].List;
-            viewDe.RowFilter = fillterDe;
+            viewDe.RowFilter = filterDe;
            
             // The rates are held as "n2" strings, so ValueChanged must format with the same
             // pattern for the comparison to hold.
