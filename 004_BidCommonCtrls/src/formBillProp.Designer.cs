@@ -105,7 +105,6 @@ namespace Bid.Common.Ctrls
             Place(tpChar, grdChar, 12, 28, 568);
             this.grdChar.Height = 90;
             this.grdChar.ReadOnly = true;
-            this.grdChar.AllowUserToAddRows = false;
             Place(tpChar, new Label { Text = "特征" }, 12, 128, 200);
             Place(tpChar, gridEx1, 12, 148, 400);
             this.gridEx1.Height = 90;

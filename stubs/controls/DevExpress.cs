@@ -144,6 +144,10 @@ namespace DevExpress.XtraGrid
         public GridControl()
         {
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            // No new-item row, as in a DevExpress grid by default: rows are added through the
+            // project's own buttons. Mono's grid would also hold an empty list's new row open and
+            // miss the rows added to it after.
+            AllowUserToAddRows = false;
         }
 
         public Views.Base.BaseView DefaultView
