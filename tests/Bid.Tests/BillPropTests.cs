@@ -204,6 +204,13 @@ namespace Bid.Tests
             }
             fx.Save();
             Assert.Equal(new object[] { 0.0, 0.0, 0.0 }, new[] { bill["LABORCOST"], bill["MATCOST"], bill["MACHINECOST"] });
+
+            // A row added on the equipment tab shows on the equipment grid alone.
+            Get<TabControl>(form, "tabControlFx").SelectedIndex = 3;
+            fx.Add();
+            Assert.Equal(new[] { "sb" }, shown(form.gcSb));
+            foreach (GridControl g in new[] { form.gcRg, form.gcCl, form.gcJx })
+                Assert.Empty(shown(g));
         }
     }
 }

@@ -23,6 +23,8 @@ namespace Bid.Common.Data
             bill.Columns.Add("NEED_FX", typeof(bool)).DefaultValue = false;
             DataTable rcj = Table("BILLRCJ", "BILL_ID", "PRICE_ATTRIB", "NAME", "UNIT", "FORMULATYPE");
             Doubles(rcj, "QUANTITY", "BASEPRICE", "FEERATE", "FEE");
+            // A fee line carries a rate; any other row's rate stays empty, so the fee split grids' filters leave it out.
+            rcj.Columns["FEERATE"].DefaultValue = DBNull.Value;
             foreach (string name in new[] { "FG_FEE", "TEMP_ADD", "TEMP_MODI", "IS_DELETED" })
                 rcj.Columns.Add(name, typeof(bool)).DefaultValue = false;
             DataTable de = Table("BILLDE", "BILL_ID", "CODE", "NAME");
