@@ -209,7 +209,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// </summary>
         public int[] GetSelectedRows()
         {
-            int[] rows = grid.SelectedRows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Index).OrderBy(i => i).ToArray();
+            int[] rows = grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
             return rows.Length == 0 ? null : rows;
         }
 

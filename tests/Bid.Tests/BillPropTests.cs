@@ -158,21 +158,21 @@ namespace Bid.Tests
             var form = new formBillProp();
             var fx = new actBillFx(form);
             fx.UpdateUI(bill);
-            Func<GridControl, string[]> shown = g => g.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+            Func<GridControl, string[]> shown = g => g.Rows.Cast<DataGridViewRow>()
                 .Select(r => (string)((GridView)g.DefaultView).GetDataRow(r.Index)["PRICE_ATTRIB"]).ToArray();
             // Each grid: its own attribute, and the fee rows with a rate of 0 or more that belong to no other grid.
             Assert.Equal(new[] { "rg", "rg", "rgf" }, shown(form.gcRg));
             Assert.Equal(new[] { "cl" }, shown(form.gcCl));
             Assert.Equal(new[] { "jx" }, shown(form.gcJx));
             Assert.Empty(shown(form.gcSb));
-            Assert.Equal(1, form.gcDe.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+            Assert.Equal(1, form.gcDe.Rows.Count);
             // 1 * 160 - 1 * 120, and the three rates as amounts.
             Assert.Equal((58.0).ToString("n2"), form.Sum);
             Assert.Equal((40.0).ToString("n2"), form.Price);
             Assert.False(fx.ValueChanged());
 
             // Of the three rows selected, the temp_modi one stays.
-            foreach (DataGridViewRow row in form.gcRg.Rows) row.Selected = !row.IsNewRow;
+            foreach (DataGridViewRow row in form.gcRg.Rows) row.Selected = true;
             fx.Remove();
             Assert.Equal(new[] { "rg" }, shown(form.gcRg));
             Assert.True((bool)form.bd.BillRCJ.Select("PRICE_ATTRIB='rg'").Single()["TEMP_MODI"]);
@@ -199,7 +199,7 @@ namespace Bid.Tests
             Assert.Equal(260.0, bill["LABORCOST"]);
             foreach (GridControl g in new[] { form.gcRg, form.gcCl, form.gcJx })
             {
-                foreach (DataGridViewRow row in g.Rows) row.Selected = !row.IsNewRow;
+                foreach (DataGridViewRow row in g.Rows) row.Selected = true;
                 fx.RemoveRows((GridView)g.DefaultView);
             }
             fx.Save();
